@@ -1,0 +1,31 @@
+using UnityEngine;
+using HedgehogTeam.EasyTouch;
+
+public class MultiCameraUI : MonoBehaviour {
+
+    public Camera cam2;
+    public Camera cam3;
+
+    #region UI trigger
+
+	public void AddCamera2(bool value){
+		AddCamera(cam2,value);
+	}
+
+	public void AddCamera3(bool value){
+		AddCamera(cam3,value);
+	}
+
+	/// <summary>
+	/// true adds cam to EasyTouch's cameras and false removes it.
+	/// </summary>
+	public void AddCamera(Camera cam, bool value){
+		if (value){
+			EasyTouch.AddCamera(cam, false);
+		}
+		else{
+			EasyTouch.RemoveCamera(cam);
+		}
+	}
+    #endregion
+}
