@@ -70,8 +70,9 @@ public class EnemyTests : SceneTest
 
         punched.gameObject.SendMessage("OnTriggerEnter", MakeCollider("Fist", "Punch"));
         kicked.gameObject.SendMessage("OnTriggerEnter", MakeCollider("Foot", "Kick"));
-        Assert.True(punched.rigi.velocity.y > 0 && punched.rigi.velocity.z > 0);
-        Assert.True(kicked.rigi.velocity.y == 0 && kicked.rigi.velocity.z > 0);
+        spun.gameObject.SendMessage("OnTriggerEnter", MakeCollider("BruteFoot", "HKick"));
+        Assert.Equal("GotHit", spun.anim.playedState);
+        Assert.Equal(190, spun.EnemyHealth);
 
         var bruteFist = MakeCollider("BruteFist", "HPunch");
         worn.gameObject.SendMessage("OnTriggerEnter", bruteFist);
@@ -95,7 +96,8 @@ public class EnemyTests : SceneTest
 
         foreach (var enemy in new[] { punched, kicked, worn, spun, magic })
         {
-            Assert.True(enemy.death && enemy.anim.GetBool("Death"));
+            Assert.True(enemy.death && enemy.anim.GetBool("Death") && enemy.rigi.velocity.z > 0);
+            Assert.Equal(enemy != kicked && enemy != worn, enemy.rigi.velocity.y > 0);
             Assert.False(enemy.Surrender.activeSelf || enemy.GetComponent<bl_MiniMapItem>().hasIcon);
         }
         Assert.Equal(3, Played(sounds, "enemyDiedSound"));
@@ -129,6 +131,7 @@ public class EnemyTests : SceneTest
         events.gunLight = events.gunParticles.gameObject.AddComponent<Light>();
         events.bullet = bullet;
         events.bulletShooter = muzzle;
+        enemy.gunLight.enabled = events.gunLight.enabled = false;
         Time.RunFrame(0.02f);
 
         enemy.FinalShoot();
@@ -137,13 +140,16 @@ public class EnemyTests : SceneTest
         Assert.Equal(3, shots.Length);
         AssertNear(muzzle.transform.position, shots[1].transform.position);
         Assert.True(shots[1].GetComponent<Rigidbody>().velocity.z > 0 && shots[2].GetComponent<Rigidbody>().velocity.z > 0);
-        Assert.True(enemy.gunParticles.isPlaying && events.gunParticles.isPlaying);
+        Assert.True(enemy.gunParticles.isPlaying && events.gunParticles.isPlaying && enemy.gunLight.enabled && events.gunLight.enabled);
         Assert.Equal(1, Played(sounds, "Shoot"));
         Run(0.3f);
-        Assert.False(enemy.gunLight.enabled);
-        Assert.True(events.gunLight.enabled);
+        Assert.True(events.gunLight.enabled && !enemy.gunLight.enabled);
         Run(0.3f);
-        Assert.False(events.gunLight.enabled);
+        enemy.Shoot();
+        Run(0.3f);
+        Assert.True(enemy.gunLight.enabled && !events.gunLight.enabled);
+        Run(0.3f);
+        Assert.False(enemy.gunLight.enabled);
 
         shots[1].SendMessage("OnCollisionEnter", Make("Wall"));
         Run(0.1f);
@@ -152,7 +158,8 @@ public class EnemyTests : SceneTest
         Assert.True(shots[1].GetComponent<ParticleSystem>().isPlaying);
         Run(0.1f);
         Assert.False(shots[1]);
-        Object.Destroy(shots[2]);
+        foreach (var left in GameObject.FindGameObjectsWithTag("Bullet"))
+            Object.Destroy(left);
     }
 
     [Fact]
@@ -210,6 +217,7 @@ public class EnemyTests : SceneTest
         Assert.True(chaser.anim.GetBool("Run") && gunner.anim.GetBool("Run"));
         AssertNear(new Vector3(0, 0, 9), chaser.transform.position);
         AssertNear(new Vector3(9, 0, 0), gunner.transform.position);
+        AssertNear(new Vector3(0, 0, -1), chaser.transform.forward);
         AssertNear(new Vector3(-1, 0, 0), gunner.transform.forward);
 
         chaser.transform.position = new Vector3(0, 0, 0.5f);
@@ -217,6 +225,10 @@ public class EnemyTests : SceneTest
         Stay(hero.GetComponent<Collider>());
         Assert.False(chaser.anim.GetBool("Run") || gunner.anim.GetBool("Run"));
         Assert.True(chaser.anim.GetBool("Punch") && gunner.anim.GetBool("Shoot"));
+
+        gunner.transform.position = new Vector3(5, 0, 0);
+        Stay(hero.GetComponent<Collider>());
+        Assert.False(gunner.anim.GetBool("Shoot"));
 
         chaser.death = true;
         chaser.transform.position = new Vector3(0, 0, 10);
@@ -240,10 +252,12 @@ public class EnemyTests : SceneTest
         Assert.False(follow.enabled || agent.enabled);
         detect.gameObject.SendMessage("OnTriggerStay", hero.GetComponent<Collider>());
         Assert.True(anim.GetBool("Run") && follow.enabled && agent.enabled);
+        AssertNear(new Vector3(0, 0, -1), enemy.transform.forward);
         hero.transform.position = new Vector3(3, 0, 0);
         Time.RunFrame(0.1f);
         Assert.Equal(hero.transform.position, agent.destination);
         enemy.transform.position = new Vector3(3, 0, 0.5f);
+        enemy.random = 5;
         detect.gameObject.SendMessage("OnTriggerStay", hero.GetComponent<Collider>());
         Assert.False(anim.GetBool("Run") || follow.enabled || agent.enabled);
         Assert.True(anim.GetBool("Punch"));
@@ -256,9 +270,13 @@ public class EnemyTests : SceneTest
         Assert.Equal(2, enemy.random);
         Assert.Equal(HumanAnimationStates.Kick, enemy.humanStates);
 
-        enemy.gameObject.SendMessage("OnTriggerEnter", MakeCollider("Fist", "Punch"));
-        Assert.Equal("GotHit", anim.playedState);
-        Assert.Equal(190, enemy.EnemyHealth);
+        foreach (var tag in new[] { "Punch", "Kick", "HPunch", "HKick" })
+        {
+            anim.Play("Idle");
+            enemy.gameObject.SendMessage("OnTriggerEnter", MakeCollider(tag, tag));
+            Assert.Equal("GotHit", anim.playedState);
+        }
+        Assert.Equal(160, enemy.EnemyHealth);
         var bruteFoot = MakeCollider("BruteFoot", "HKick");
         for (int hit = 0; hit < 20; hit++)
             enemy.gameObject.SendMessage("OnTriggerEnter", bruteFoot);
@@ -266,6 +284,7 @@ public class EnemyTests : SceneTest
         Assert.True(enemy.death && anim.GetBool("Death"));
         Assert.False(agent.enabled || follow.enabled || enemy.Surrender.activeSelf || enemy.GetComponent<bl_MiniMapItem>().hasIcon);
         Assert.True(enemy.GetComponent<Rigidbody>().velocity.z > 0);
+        enemy.gameObject.SendMessage("OnTriggerEnter", MakeCollider("BruteFist", "HPunch"));
         enemy.gameObject.SendMessage("OnTriggerEnter", MakeCollider("Foot", "Kick"));
         Assert.Equal(-10, enemy.EnemyHealth);
     }

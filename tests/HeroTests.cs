@@ -16,6 +16,7 @@ public class HeroTests : SceneTest
         human.youLose = Hidden("YouLose");
         human.punch = MakeCollider("Fist", "Punch").gameObject;
         human.kick = MakeCollider("Foot", "Kick").gameObject;
+        human.punch.GetComponent<Collider>().enabled = human.kick.GetComponent<Collider>().enabled = false;
         human.par1 = Make("Dust1").AddComponent<ParticleSystem>();
         human.par2 = Make("Dust2").AddComponent<ParticleSystem>();
         human.par3 = Make("Dust3").AddComponent<ParticleSystem>();
@@ -93,12 +94,18 @@ public class HeroTests : SceneTest
         human.gameObject.SendMessage("OnCollisionStay", ground);
         Assert.False(human.GetComponent<Animator>().GetBool("Jump"));
         Assert.True(human.par1.isPlaying && human.par2.isPlaying && human.par3.isPlaying);
+
+        human.Jump();
+        Run(0.6f);
+        human.gameObject.SendMessage("OnCollisionStay", ground);
+        Assert.True(human.GetComponent<Animator>().GetBool("Jump"));
     }
 
     [Fact]
     public void BruteTakesRifleShotsOnTheHeroLayerUntilItDies()
     {
         var gun = Make("Rifle");
+        gun.transform.position = new Vector3(0, 0.2f, 0);
         var line = gun.AddComponent<LineRenderer>();
         var light = gun.AddComponent<Light>();
         var rifle = gun.AddComponent<GunShoot>();
@@ -113,12 +120,14 @@ public class HeroTests : SceneTest
         player.healthSlider = Make("HealthSlider").AddComponent<Slider>();
         player.Controls = Make("Controls");
         player.youLose = Hidden("YouLose");
+        line.enabled = light.enabled = false;
         Time.RunFrame(0.02f);
 
         rifle.FinalShoot();
         Assert.Equal(99, player.healthSlider.value);
         Assert.False(anim.GetBool("Death") || player.youLose.activeSelf);
-        AssertNear(new Vector3(0, 0, 4.5f), line.GetPosition(1));
+        AssertNear(gun.transform.position, line.GetPosition(0));
+        AssertNear(new Vector3(0, 0.2f, 4.5f), line.GetPosition(1));
         Assert.True(line.enabled && light.enabled);
         Run(0.3f);
         Assert.False(line.enabled || light.enabled);
@@ -131,9 +140,9 @@ public class HeroTests : SceneTest
         brute.transform.position = new Vector3(0, 0, 15);
         rifle.Shoot();
         Assert.Equal(0, player.currentHealth);
-        AssertNear(new Vector3(0, 0, 10), line.GetPosition(1));
+        AssertNear(new Vector3(0, 0.2f, 10), line.GetPosition(1));
 
-        new HulkBehaviourScript { states = HulkAnimationStates.Fly }.OnStateEnter(anim, default, 0);
-        Assert.Equal(HulkAnimationStates.Fly, player.currentState);
+        new HulkBehaviourScript { states = HulkAnimationStates.Death }.OnStateEnter(anim, default, 0);
+        Assert.Equal(HulkAnimationStates.Death, player.currentState);
     }
 }

@@ -104,6 +104,8 @@ public class LevelTests : SceneTest
         Assert.Equal(new[] { false, true, false, true, true, true, true, true }, System.Array.ConvertAll(fighting, b => b.activeSelf));
         Assert.False(game.flyUp.activeSelf || game.flyDown.activeSelf);
         Assert.False(game.playerScript.flying || game.anim.GetBool("Fly") || game.post.vignette.enabled);
+        game.gameObject.SendMessage("flyFunction");
+        Assert.True(game.playerScript.flying);
     }
 
     [Fact]
@@ -131,7 +133,7 @@ public class LevelTests : SceneTest
         up.gameObject.SendMessage("buttonpressN", null);
         Assert.Equal(40, tron.localPosition.y, 3);
 
-        tron.localPosition = Vector3.zero;
+        tron.localPosition = default;
         down.gameObject.SendMessage("buttonpress", null);
         Run(1);
         Assert.Equal(-3, tron.localPosition.y, 3);

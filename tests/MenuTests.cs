@@ -23,6 +23,7 @@ public class MenuTests : SceneTest
         menu.levelCountImage = Row("Count");
         menu._next = Hidden("Next");
         var next = menu._next.AddComponent<Button>();
+        next.interactable = false;
         var ads = admob_mannager.Instance;
         Time.timeScale = 0;
         Time.RunFrame(0.1f);
@@ -34,7 +35,7 @@ public class MenuTests : SceneTest
 
         menu.OnClickLevel(2);
         Assert.True(menu.levelCountImage[1].activeSelf);
-        Assert.False(menu.levelCountImage[0].activeSelf || next.interactable);
+        Assert.False(menu.levelCountImage[0].activeSelf || menu.replaceImage[0].activeSelf || next.interactable);
 
         int interstitials = ads.interstitialsAsked;
         menu.NextButton();
@@ -58,7 +59,9 @@ public class MenuTests : SceneTest
         PlayerPrefs.SetString("leveltoloadz", "Level2");
         var bar = Make("Bar").AddComponent<Image>();
         Make("Loading").AddComponent<Loading>().bar = bar;
+        int interstitials = admob_mannager.Instance.interstitialsAsked;
         Time.RunFrame(0.1f);
+        Assert.Equal(interstitials + 1, admob_mannager.Instance.interstitialsAsked);
         Assert.Equal(0.1f, bar.fillAmount, 3);
         Run(4);
         Assert.Equal(0.5f, bar.fillAmount, 3);
@@ -100,9 +103,12 @@ public class MenuTests : SceneTest
         Assert.False(never.gameObject.activeSelf);
         Assert.Equal(2, Played(sounds, "ButtonClick"));
 
+        Assert.False(Prompt().gameObject.activeSelf);
+
+        PlayerPrefs.SetString("RateUs", "no");
         var rate = Prompt();
-        Assert.False(rate.gameObject.activeSelf);
         rate.Rate();
+        Assert.False(rate.gameObject.activeSelf);
         Assert.Equal(UserPreferences.rateUsLink, Application.openedURLs[^1]);
         Assert.Equal("yes", PlayerPrefs.GetString("RateUs"));
     }

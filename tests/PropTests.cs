@@ -22,25 +22,30 @@ public class PropTests : SceneTest
     public void CarsAreKnockedAlongThePlayersFacingAndPutBackLater()
     {
         Make("Hero", "Player").transform.LookAt(new Vector3(1, 0, 0));
-        var punched = MakeCar();
-        var spun = MakeCar();
+        ForceImpact punched = MakeCar(), kicked = MakeCar(), spun = MakeCar();
         Time.RunFrame(0.1f);
 
         punched.gameObject.SendMessage("OnTriggerEnter", MakeCollider("Civilian", "Passenger"));
-        Assert.Equal(Vector3.zero, punched.GetComponent<Rigidbody>().velocity);
+        Assert.Equal(default, punched.GetComponent<Rigidbody>().velocity);
         punched.gameObject.SendMessage("OnTriggerEnter", MakeCollider("Fist", "Punch"));
+        kicked.gameObject.SendMessage("OnTriggerEnter", MakeCollider("Foot", "Kick"));
         spun.gameObject.SendMessage("OnCollisionEnter", Make("Spinner", "Spinner"));
-        var knocked = punched.GetComponent<Rigidbody>().velocity;
-        var lifted = spun.GetComponent<Rigidbody>().velocity;
-        Assert.True(knocked.y > 0 && knocked.x > 0 && lifted.y > 0 && lifted.x == 0);
-        Assert.True(punched.GetComponent<ParticleSystem>().isPlaying);
-        Assert.Equal(Color.black, punched.mat.GetComponent<Renderer>().material.color);
+        foreach (var car in new[] { punched, kicked, spun })
+        {
+            var pushed = car.GetComponent<Rigidbody>().velocity;
+            Assert.True(pushed.y > 0 && (pushed.x > 0) == (car != spun));
+            Assert.True(car.GetComponent<ParticleSystem>().isPlaying);
+            Assert.Equal(Color.black, car.mat.GetComponent<Renderer>().material.color);
+        }
 
         Run(2.9f);
         Assert.True(punched.gameObject.activeSelf);
         Run(0.2f);
-        Assert.False(punched.gameObject.activeSelf || spun.gameObject.activeSelf);
-        Assert.Equal(Blue, punched.mat.GetComponent<Renderer>().material.color);
+        foreach (var car in new[] { punched, kicked, spun })
+        {
+            Assert.False(car.gameObject.activeSelf);
+            Assert.Equal(Blue, car.mat.GetComponent<Renderer>().material.color);
+        }
     }
 
     [Fact]
@@ -55,22 +60,22 @@ public class PropTests : SceneTest
             impact.anim = civilian.AddComponent<Animator>();
             return impact;
         }
-        var hit = MakeCivilian();
-        var spun = MakeCivilian();
+        CivilianForceImpact punched = MakeCivilian(), kicked = MakeCivilian(), spun = MakeCivilian();
         var cube = Make("Cube");
         cube.AddComponent<DestroyCube>();
         Time.RunFrame(0.1f);
 
-        hit.gameObject.SendMessage("OnTriggerEnter", MakeCollider("Fist", "Punch"));
-        Assert.False(hit.anim.GetBool("Fall"));
-        hit.gameObject.SendMessage("OnTriggerEnter", MakeCollider("BruteFist", "HPunch"));
+        punched.gameObject.SendMessage("OnTriggerEnter", MakeCollider("Fist", "Punch"));
+        Assert.False(punched.anim.GetBool("Fall"));
+        punched.gameObject.SendMessage("OnTriggerEnter", MakeCollider("BruteFist", "HPunch"));
+        kicked.gameObject.SendMessage("OnTriggerEnter", MakeCollider("BruteFoot", "HKick"));
         spun.gameObject.SendMessage("OnCollisionEnter", Make("Spinner", "Spinner"));
-        Assert.True(hit.anim.GetBool("Fall") && spun.anim.GetBool("Fall"));
-        Assert.True(hit.GetComponent<Rigidbody>().velocity.x > 0);
+        foreach (var civilian in new[] { punched, kicked, spun })
+            Assert.True(civilian.anim.GetBool("Fall") && civilian.GetComponent<Rigidbody>().velocity.x > 0);
         Run(1.9f);
-        Assert.True(hit.gameObject.activeSelf);
+        Assert.True(punched.gameObject.activeSelf);
         Run(0.2f);
-        Assert.False(hit.gameObject.activeSelf || spun.gameObject.activeSelf);
+        Assert.False(punched.gameObject.activeSelf || kicked.gameObject.activeSelf || spun.gameObject.activeSelf);
 
         cube.SendMessage("OnCollisionEnter", Make("Wall"));
         Assert.True(cube);

@@ -18,12 +18,13 @@ public class TouchTests : SceneTest
             box.AddComponent<Renderer>();
             return box;
         }
-        void TapAt(float x) => EasyTouch.Tap(new Ray(new Vector3(x, 0, 0), Vector3.forward));
+        void TapAt(float x) => EasyTouch.Tap(new Ray(new Vector3(x, 0, 0), new Vector3(0, 0, 1)));
         Color Tint(GameObject box) => box.GetComponent<Renderer>().material.color;
         var first = Box("Cube", 0);
         var second = Box("Cube", 3);
         var sphere = Box("Sphere", 6);
         Make("Selector").AddComponent<CubeSelect>();
+        var sphereTint = Tint(sphere);
         Time.RunFrame(0.1f);
 
         TapAt(0);
@@ -34,7 +35,7 @@ public class TouchTests : SceneTest
         TapAt(6);
         TapAt(-5);
         Assert.Equal(Color.red, Tint(second));
-        Assert.Equal(Color.white, Tint(sphere));
+        Assert.Equal(sphereTint, Tint(sphere));
     }
 
     [Fact]

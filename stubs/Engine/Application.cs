@@ -81,7 +81,7 @@ namespace UnityEngine
         }
 
         public bool allowSceneActivation { get; set; } = true;
-        public bool isDone { get; private set; }
+        internal bool isDone { get; private set; }
 
         internal static void Finish()
         {

@@ -76,11 +76,7 @@ namespace UnityEngine
     {
         Material m_Material;
 
-        public Material material
-        {
-            get => m_Material ??= new Material(null);
-            set => m_Material = value;
-        }
+        public Material material => m_Material ??= new Material(null);
     }
 
     public class LineRenderer : Renderer

@@ -19,21 +19,20 @@ namespace UnityEngine
             this.z = z;
         }
 
-        public static Vector3 zero => new Vector3(0, 0, 0);
-        public static Vector3 one => new Vector3(1, 1, 1);
+        internal static Vector3 zero => new Vector3(0, 0, 0);
+        internal static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 up => new Vector3(0, 1, 0);
         public static Vector3 down => new Vector3(0, -1, 0);
-        public static Vector3 forward => new Vector3(0, 0, 1);
+        internal static Vector3 forward => new Vector3(0, 0, 1);
 
-        public float magnitude => MathF.Sqrt(x * x + y * y + z * z);
-        public Vector3 normalized => magnitude > 1e-5f ? this / magnitude : zero;
+        internal float magnitude => MathF.Sqrt(x * x + y * y + z * z);
+        internal Vector3 normalized => magnitude > 1e-5f ? this / magnitude : zero;
 
         internal float this[int axis] => axis == 0 ? x : axis == 1 ? y : z;
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-        public static Vector3 operator *(float d, Vector3 a) => a * d;
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
 
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
@@ -45,8 +44,6 @@ namespace UnityEngine
         }
 
         internal static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-
-        public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
     }
 
     public struct Quaternion
@@ -55,7 +52,7 @@ namespace UnityEngine
 
         Quaternion(Numerics.Quaternion numerics) => this.numerics = numerics;
 
-        public static Quaternion identity => new Quaternion(Numerics.Quaternion.Identity);
+        internal static Quaternion identity => new Quaternion(Numerics.Quaternion.Identity);
 
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(a.numerics * b.numerics);
 
@@ -65,10 +62,10 @@ namespace UnityEngine
             return new Vector3(turned.X, turned.Y, turned.Z);
         }
 
-        public static Quaternion Inverse(Quaternion rotation) => new Quaternion(Numerics.Quaternion.Inverse(rotation.numerics));
+        internal static Quaternion Inverse(Quaternion rotation) => new Quaternion(Numerics.Quaternion.Inverse(rotation.numerics));
 
         // The turn that makes +z face forward, with +y kept upward.
-        public static Quaternion LookRotation(Vector3 forward)
+        internal static Quaternion LookRotation(Vector3 forward)
         {
             var f = forward.normalized;
             var right = Vector3.Cross(Vector3.up, f).normalized;
@@ -92,7 +89,7 @@ namespace UnityEngine
 
         public static Color red => new Color(1, 0, 0);
         public static Color black => new Color(0, 0, 0);
-        public static Color white => new Color(1, 1, 1);
+        internal static Color white => new Color(1, 1, 1);
     }
 
     public static class Mathf

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's script loop: MonoBehaviour (Invoke, InvokeRepeating, CancelInvoke,
 // coroutines), Time, WaitForSeconds, and messages found by name at any access level. Time.RunFrame
 // is the engine's part: it runs one frame of a given length.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -47,23 +46,21 @@ namespace UnityEngine
 
     internal static class Messages
     {
-        internal static object Call(object target, string methodName, params object[] args)
-        {
-            var method = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length);
-            return method?.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
-        }
+        // A call the engine makes without a value: Awake, Start, Update, an Invoke.
+        internal static object Call(object target, string methodName) => Send(target, methodName, null, 0);
 
-        internal static void Send(object target, string methodName, object value)
+        // The method of that name taking no value or one; a GameObject given for a Collision
+        // parameter arrives as a collision with it.
+        internal static object Send(object target, string methodName, object value, int maxParameters = 1)
         {
             var method = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length <= 1);
+                .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length <= maxParameters);
             if (method == null)
-                return;
+                return null;
             var parameters = method.GetParameters();
             if (parameters.Length == 1 && parameters[0].ParameterType == typeof(Collision) && value is GameObject other)
                 value = new Collision(other);
-            method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, parameters.Length == 0 ? null : new[] { value }, null);
+            return method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, parameters.Length == 0 ? null : new[] { value }, null);
         }
     }
 
@@ -120,6 +117,7 @@ namespace UnityEngine
                     Messages.Call(behaviour, message);
         }
 
+        // A negative rate calls it once.
         public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, -1);
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>

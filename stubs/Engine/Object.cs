@@ -96,8 +96,7 @@ namespace UnityEngine
                 behaviour.Wake();
         }
 
-        // Delivers a message to every script on the object; a GameObject given for a Collision
-        // parameter arrives as a collision with it.
+        // Delivers a message, with a value or none, to every script on the object.
         public void SendMessage(string methodName, object value = null)
         {
             foreach (var behaviour in components.OfType<MonoBehaviour>().ToList())
