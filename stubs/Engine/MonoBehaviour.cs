@@ -106,15 +106,19 @@ namespace UnityEngine
             return copy;
         }
 
-        internal static List<MonoBehaviour> Running() =>
-            GameObject.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>())
-                .Where(b => b.enabled).ToList();
+        // The scene's scripts as they stand, each handed out only if it still runs when its turn
+        // comes, since an earlier one may have switched it off.
+        internal static IEnumerable<MonoBehaviour> Running()
+        {
+            foreach (var behaviour in GameObject.scene.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
+                if (behaviour && behaviour.enabled && behaviour.gameObject.activeInHierarchy)
+                    yield return behaviour;
+        }
 
         internal static void RunAll(string message)
         {
             foreach (var behaviour in Running())
-                if (behaviour && behaviour.enabled && behaviour.gameObject.activeInHierarchy)
-                    Messages.Call(behaviour, message);
+                Messages.Call(behaviour, message);
         }
 
         // A negative rate calls it once.
