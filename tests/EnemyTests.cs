@@ -61,7 +61,7 @@ public class EnemyTests : SceneTest
     public void SoldiersDieOnceToFistsKicksBruteHitsSpinnersAndMagic()
     {
         var sounds = MakeAudio();
-        EnemyScript punched = MakeSoldier(), kicked = MakeSoldier(), worn = MakeSoldier(), spun = MakeSoldier(), magic = MakeSoldier();
+        EnemyScript punched = MakeSoldier(), kicked = MakeSoldier(), worn = MakeSoldier(), spun = MakeSoldier(), spunLater = MakeSoldier(), magic = MakeSoldier();
         foreach (var enemy in new[] { punched, kicked, worn })
         {
             enemy.Camerax.SetActive(true);
@@ -88,25 +88,26 @@ public class EnemyTests : SceneTest
         var playerCamera = cameraX.AddComponent<Camera>();
         spun.gameObject.SendMessage("OnCollisionEnter", Make("Spinner", "Spinner"));
         spun.gameObject.SendMessage("OnCollisionEnter", Make("Spinner", "Spinner"));
+        spunLater.gameObject.SendMessage("OnCollisionEnter", Make("Spinner", "Spinner"));
         Assert.False(cameraX.activeSelf || playerCamera.enabled || spun.Cube.activeSelf);
         Assert.True(spun.Camerax.activeSelf);
         Assert.Equal(0.4f, Time.timeScale);
         magic.MagicDeath();
         magic.MagicDeath();
 
-        foreach (var enemy in new[] { punched, kicked, worn, spun, magic })
+        foreach (var enemy in new[] { punched, kicked, worn, spun, spunLater, magic })
         {
             Assert.True(enemy.death && enemy.anim.GetBool("Death") && enemy.rigi.velocity.z > 0);
             Assert.Equal(enemy != kicked && enemy != worn, enemy.rigi.velocity.y > 0);
             Assert.False(enemy.Surrender.activeSelf || enemy.GetComponent<bl_MiniMapItem>().hasIcon);
         }
-        Assert.Equal(3, Played(sounds, "enemyDiedSound"));
+        Assert.Equal(4, Played(sounds, "enemyDiedSound"));
         Assert.False(magic.Camerax.activeSelf);
         Run(4.8f);
         Assert.Equal(0.4f, Time.timeScale);
         Run(0.3f);
         Assert.Equal(1, Time.timeScale);
-        foreach (var enemy in new[] { punched, kicked, worn, spun })
+        foreach (var enemy in new[] { punched, kicked, worn, spun, spunLater })
             Assert.True(enemy.MainCam.activeSelf && !enemy.Camerax.activeSelf);
     }
 

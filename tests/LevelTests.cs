@@ -46,6 +46,8 @@ public class LevelTests : SceneTest
         Run(2, 1);
         Assert.Equal(interstitials + 1, ads.interstitialsAsked);
         Assert.False(game.youWin.activeSelf);
+        game.RestartGame();
+        Assert.True(Time.timeScale == 1 && !AudioListener.pause);
     }
 
     [Fact]

@@ -111,8 +111,12 @@ public class EnemyScript : MonoBehaviour
 
                 GetComponent<bl_MiniMapItem>().DestroyItem(die);
                 playerCam = GameObject.Find("CameraX");
-                playerCam.GetComponent<Camera>().enabled = false;
-                playerCam.SetActive(false);
+                // Find skips inactive objects, so after an earlier Spinner kill CameraX is already off.
+                if (playerCam != null)
+                {
+                    playerCam.GetComponent<Camera>().enabled = false;
+                    playerCam.SetActive(false);
+                }
                 Camerax.SetActive(true);
                 // At 0.4 the game runs at 40% speed. The disable call two seconds later restores
                 // 1.
@@ -158,9 +162,8 @@ public class EnemyScript : MonoBehaviour
     void OnTriggerEnter(Collider col)
     {
 
-        // Punch and Kick kill at once without checking death, so repeated hits push the body and
-        // re-invoke disable.
-        if (col.gameObject.tag == "Punch")
+        // Punch and Kick kill at once while alive, whatever the health.
+        if (col.gameObject.tag == "Punch" && !death)
         {
 
           rigi.AddForce(Vector3.up * forceImpact);
@@ -181,7 +184,7 @@ public class EnemyScript : MonoBehaviour
 
        }
 
-        if (col.gameObject.tag == "Kick")
+        if (col.gameObject.tag == "Kick" && !death)
         {
 
          rigi.AddForce(character.transform.forward * forceImpact);

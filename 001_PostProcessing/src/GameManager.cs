@@ -56,6 +56,7 @@ public class GameManager : MonoBehaviour {
     public GameObject WeaponChangeButton;
 
     bool isAdsShown = false;
+    bool isWon = false;
 
     // Use this for initialization
     void Start () {
@@ -75,11 +76,11 @@ public class GameManager : MonoBehaviour {
         // turn it off.
         enemyCount = GameObject.FindGameObjectsWithTag("Surrender").Length;
 
-        if(enemyCount == 0)
+        if(enemyCount == 0 && !isWon)
         {
 
-            // Once the count reaches zero this is invoked again every frame, so won can run many
-            // times.
+            // Scheduled once, the first frame the count reaches zero.
+            isWon = true;
             Invoke("won", 2);
 
 
@@ -140,7 +141,10 @@ public class GameManager : MonoBehaviour {
     public void RestartGame()
     {
 
-        // Always reloads Level1, whichever scene is current.
+        // Always reloads Level1, whichever scene is current. Time and audio stay frozen across the
+        // load unless they are restored here.
+        Time.timeScale = 1;
+        AudioListener.pause = false;
         SceneManager.LoadScene("Level1");
         admob_mannager.Instance.ShowInstantiate();
 
@@ -220,7 +224,6 @@ public class GameManager : MonoBehaviour {
 		// frozen.
 		Time.timeScale = 0;
 
-        admob_mannager.Instance.ShowInstantiate();
         if (!isAdsShown)
         {
             isAdsShown = true;

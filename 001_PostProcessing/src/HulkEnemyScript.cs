@@ -132,13 +132,14 @@ public class HulkEnemyScript : MonoBehaviour
 
     }
     /// <summary>
-    /// Every hit after death repeats the death block, because it only checks health.
+    /// Health can go below zero. The death flag keeps the death block to the first time it reaches
+    /// zero.
     /// </summary>
     public void enemyDie(float amount)
     {
 
         EnemyHealth -= amount;
-        if (EnemyHealth <= 0)
+        if (EnemyHealth <= 0 && !death)
         {
             // The NavMeshAgent and NavFollow are turned off first so they stop steering the
             // falling body.

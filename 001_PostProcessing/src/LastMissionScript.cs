@@ -17,6 +17,7 @@ public class LastMissionScript : MonoBehaviour {
     public GameObject Civi2;
     public GameObject Capsule;
     bool die;
+    bool isWon;
 
 
 
@@ -38,11 +39,11 @@ public class LastMissionScript : MonoBehaviour {
 
         }
 
-        // Keeps running every frame once the count is zero, so Win and Destroy are invoked again
-        // and again.
-        if (enemyCount == 0)
+        // Runs once, the first frame the count is zero.
+        if (enemyCount == 0 && !isWon)
         {
 
+            isWon = true;
             Invoke("Win", 2);
             Civi.GetComponent<bl_MiniMapItem>().DestroyItem(die);
             Invoke("Destroy", 4);
