@@ -27,11 +27,11 @@ public class CivilianForceImpact : MonoBehaviour {
 			// The push follows the player's facing rather than the direction of the hit.
 			rigi.AddForce (target.transform.forward * force);
 			// Repeated hits within two seconds each add force and queue another deactivation.
-			Invoke ("falsee", 2f);
+			Invoke ("Deactivate", 2f);
 		} else if (col.gameObject.tag == "HKick") {
 			anim.SetBool ("Fall", true);
 			rigi.AddForce (target.transform.forward * force);
-			Invoke ("falsee", 2f);
+			Invoke ("Deactivate", 2f);
 		}
 		
 	}
@@ -39,13 +39,13 @@ public class CivilianForceImpact : MonoBehaviour {
 		if (collision.gameObject.tag == "Spinner") {
 			anim.SetBool ("Fall", true);
 			rigi.AddForce (target.transform.forward * force);
-			Invoke ("falsee", 2f);
+			Invoke ("Deactivate", 2f);
 		}
 
 		
 	}
 
-	void falsee(){
+	void Deactivate(){
 		this.gameObject.SetActive (false);
 		
 	}

@@ -29,7 +29,7 @@ public class CubeSelect : MonoBehaviour {
 			// selection.
 			if (gesture.pickedObject.name == "Cube"){
 				// Remove the previous select
-				ResteColor();
+				ResetColor();
 			    cube = gesture.pickedObject;
 			    // Only one cube is red at a time. Tapping the same cube again resets it and then
 			    // turns it red.
@@ -39,7 +39,7 @@ public class CubeSelect : MonoBehaviour {
 
 	}
 
-	void ResteColor(){
+	void ResetColor(){
 		if (cube != null){
 			// The unselected colour, restored when another cube is picked.
 			cube.GetComponent<Renderer>().material.color =new Color(0.23529412f,0.56078434f,0.7882353f); 

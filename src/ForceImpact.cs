@@ -26,7 +26,7 @@ public class ForceImpact : MonoBehaviour {
         character = GameObject.FindGameObjectWithTag("Player");
         rigi = GetComponent<Rigidbody>();
         par = GetComponent<ParticleSystem>();
-        // Keeps the original colour so Destroy can restore it when the car is disabled.
+        // Keeps the original colour so Deactivate can restore it when the car is disabled.
         carColor = mat.GetComponent<Renderer>().material.color;
 
     }
@@ -44,12 +44,12 @@ public class ForceImpact : MonoBehaviour {
             par.Play();
            
 
-            // Each hit also schedules another Destroy, so several hits lead to several
+            // Each hit also schedules another Deactivate, so several hits lead to several
             // deactivations.
             mat.GetComponent<Renderer>().material.color = Color.black;
             rigi.AddForce(Vector3.up * UpForce);
             rigi.AddForce(character.transform.forward * force);
-            Invoke("Destroy", 3);
+            Invoke("Deactivate", 3);
         }
 
         else if (col.gameObject.tag == "Kick")
@@ -59,7 +59,7 @@ public class ForceImpact : MonoBehaviour {
             mat.GetComponent<Renderer>().material.color = Color.black;
             rigi.AddForce(Vector3.up * UpForce);
             rigi.AddForce(character.transform.forward * force);
-            Invoke("Destroy", 3);
+            Invoke("Deactivate", 3);
         }
     }
 
@@ -74,7 +74,7 @@ public class ForceImpact : MonoBehaviour {
             // A Spinner hit only lifts the car and adds no forward push.
             rigi.AddForce(Vector3.up * UpForce);
            
-            Invoke("Destroy", 3);
+            Invoke("Deactivate", 3);
         }
 
     }
@@ -83,7 +83,7 @@ public class ForceImpact : MonoBehaviour {
     /// Deactivates the car rather than destroying it, and resets the colour so it is ready for
     /// reuse.
     /// </summary>
-    void Destroy()
+    void Deactivate()
     {
 
         gameObject.SetActive(false);

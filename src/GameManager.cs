@@ -33,7 +33,7 @@ public class GameManager : MonoBehaviour {
     public GameObject flyUp;
     public GameObject flyDown;
     public Animator anim;
-    bool Shift;
+    bool isFlying;
 
     public Text timerLabel;
     public float time;
@@ -167,7 +167,7 @@ public class GameManager : MonoBehaviour {
    public void flyFunction()
     {
 
-        if(!Shift)
+        if(!isFlying)
         {
 
             Debug.Log("sakadask");
@@ -188,7 +188,7 @@ public class GameManager : MonoBehaviour {
             // using it.
             post.vignette.enabled = true;
 
-            Shift = true;
+            isFlying = true;
             Debug.Log("Flying End Mode....");
 
         }
@@ -209,7 +209,7 @@ public class GameManager : MonoBehaviour {
             anim.SetBool("Fly", false);
             post.vignette.enabled = false;
 
-            Shift = false;
+            isFlying = false;
         }
 
 		

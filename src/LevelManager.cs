@@ -12,7 +12,7 @@ public class LevelManager : MonoBehaviour
     public GameObject[] lockImg, replaceImage;
     public GameObject _next;
     public GameObject[] levelCountImage;
-    int temVal, unLockCount, levelCount;
+    int selectedLevel, unLockCount, levelCount;
     public GameObject[] levelObj;
 
     void Awake()
@@ -55,7 +55,7 @@ public class LevelManager : MonoBehaviour
 
     /// <summary>
     /// val is 1-based. Example: with unLockCount 3 and val 4, the count image shows, Next is
-    /// disabled and temVal keeps its earlier value.
+    /// disabled and selectedLevel keeps its earlier value.
     /// </summary>
     public void OnClickLevel(int val)
     {
@@ -69,8 +69,8 @@ public class LevelManager : MonoBehaviour
         levelCountImage[val - 1].SetActive(true);
         if (val <= unLockCount)
         {
-            temVal = val;
-            replaceImage[temVal - 1].SetActive(true);
+            selectedLevel = val;
+            replaceImage[selectedLevel - 1].SetActive(true);
             _next.GetComponent<Button>().interactable = true;
         }
         else

@@ -8,7 +8,7 @@ public class Loading : MonoBehaviour
     string sceneName = string.Empty; //scene to be loaded
     string str = string.Empty;
     AsyncOperation async;
-    float perx = 0;
+    float percent = 0;
     public Image bar;
 
     void Start()
@@ -63,18 +63,18 @@ public class Loading : MonoBehaviour
     /// </summary>
     void ProgressBarCount()
     {
-        perx = perx + 10;
+        percent = percent + 10;
 
-        if (perx==60f)
+        if (percent==60f)
         {
             ActivateScene();
         }
-        else if(perx==100)
+        else if(percent==100)
         {
             CancelInvoke("ProgressBarCount");
         }
 
         // Fill goes from 0.1 to 1.0 in steps of 0.1.
-        bar.GetComponent<Image>().fillAmount = perx / 100;
+        bar.GetComponent<Image>().fillAmount = percent / 100;
     }
 }
