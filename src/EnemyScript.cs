@@ -294,7 +294,7 @@ public class EnemyScript : MonoBehaviour
         Shoot();
         // Runs together with the 0.5 second disable that Shoot schedules, so the light goes off at
         // 0.2 seconds.
-        Invoke("DisableEffects", 0.2f);
+        Invoke("DisableEffects", effectsDisplayTime);
 
     }
 
@@ -309,11 +309,11 @@ public class EnemyScript : MonoBehaviour
         gunParticles.Play();
         gunLight.enabled = true;
 
-        GameObject temp_bullet;
+        GameObject bulletClone;
 
-        temp_bullet = Instantiate(bullet, bulletShooter.transform.position, bulletShooter.transform.rotation) as GameObject;
+        bulletClone = Instantiate(bullet, bulletShooter.transform.position, bulletShooter.transform.rotation);
 
-        temp_bullet.GetComponent<Rigidbody>().AddForce(bulletShooter.transform.forward * shootSpeed);
+        bulletClone.GetComponent<Rigidbody>().AddForce(bulletShooter.transform.forward * shootSpeed);
 
         AudioManager._Instance.OnShootingSound();
 

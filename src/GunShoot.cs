@@ -44,7 +44,7 @@ public class GunShoot : MonoBehaviour {
     {
 
         Shoot();
-        Invoke("DisableEffects", 0.2f);
+        Invoke("DisableEffects", effectsDisplayTime);
 
     }
 
