@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.AI;
 using Xunit;
 
-// J3 soldier deaths, J4 guns, J5 melee hooks, J6 chasers, J7 the brute enemy.
+// Soldier deaths, guns, melee hooks, chasers and the brute enemy.
 public class EnemyTests : SceneTest
 {
     readonly GameObject hero;

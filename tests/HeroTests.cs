@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J1 the hero form, J2 the brute form and J4 the rifle that shoots it.
+// The hero form, the brute form and the rifle that shoots it.
 public class HeroTests : SceneTest
 {
     HumanScript MakeHero()

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// J8 the level timer and its end, J9 flight, J10 the last mission.
+// The level timer and its end, flight and the last mission.
 public class LevelTests : SceneTest
 {
     GameManager MakeGame()

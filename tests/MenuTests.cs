@@ -5,8 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// J14 menus and loading, J15 store prompts, J16 audio, J17 the wheel demo, J18 post FX materials,
-// J19 the credit.
+// Menus and loading, store prompts, audio, the wheel demo, post FX materials and the credit.
 public class MenuTests : SceneTest
 {
     [Fact]

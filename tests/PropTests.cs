@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.AI;
 using Xunit;
 
-// J11 props and civilians, J12 followers.
+// Props, civilians and followers.
 public class PropTests : SceneTest
 {
     static readonly Color Blue = new Color(0, 0, 1);

@@ -2,7 +2,7 @@ using HedgehogTeam.EasyTouch;
 using UnityEngine;
 using Xunit;
 
-// J13 the touch demos.
+// The touch demos.
 public class TouchTests : SceneTest
 {
     [Fact]
